@@ -51,6 +51,8 @@ namespace Lantevan.WinNcc.Installer.CommonControls
 
             // Apply is added to Commands but starts hidden and has no execute delegate.
             this.AcceptCommand.IsVisible = false;
+            this.OkCommand.IsVisible = true;
+            this.CancelCommand.IsVisible = true;
 
             CanResize = true;
             // Manual sizing is the default, so InitializeBeforeShow applies Size as fixed
