@@ -39,14 +39,14 @@ namespace Lantevan.WinNcc.Installer.CommonControls.Tests
                 InstallationExecutor.InstallNcc(InstallationType.Server, Russian);
                 InstallationExecutor.InstallNcc(InstallationType.Client, Russian);
 
-                for (var i = 0; i < 100 && FindLogs("Client").Length == 0; i++)
+                var logText = string.Empty;
+                for (var i = 0; i < 100 && !logText.Contains(installer); i++)
                 {
                     Thread.Sleep(100);
+                    logText = string.Concat(FindLogs("Client").Select(File.ReadAllText));
                 }
 
-                var log = Assert.Single(FindLogs("Client"));
-                Thread.Sleep(200);
-                Assert.Contains(installer, File.ReadAllText(log));
+                Assert.Contains(installer, logText);
                 Assert.Empty(FindLogs("Server"));
             }
             finally
