@@ -37,12 +37,12 @@ namespace Lantevan.WinNcc.Installer.CommonControls
         static InstallationExecutor()
         {
             cultureMapplings = new System.Collections.Generic.Dictionary<string, string>();
-            NetFrameworkFile = @"DotNetFX462\dotnet.exe";
+            NetFrameworkFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DotNetFX462", "dotnet.exe");
             // Minimum value of the "Release" registry entry under NDP\v4\Full;
             // IsDotNetFrameworkInstalled treats any release at or above it as present.
             NetFrameworkRequiredVersion = 394802;
-            // Resolved against the launcher's base directory, whereas NetFrameworkFile is relative
-            // and therefore depends on the process working directory.
+            // Resolved against the launcher's base directory, like NetFrameworkFile, so neither
+            // depends on the process working directory.
             VsRedistFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Visual C++ 2010 Redistributable Package", "vcredist_x86.exe");
 
             cultureMapplings["de"] = "de-de";
@@ -95,6 +95,7 @@ namespace Lantevan.WinNcc.Installer.CommonControls
             process.StartInfo.Verb = "runas";
             // The method does not wait for msiexec to finish and does not read its exit code.
             process.Start();
+            process.Dispose();
         }
 
         /// <summary>
@@ -244,6 +245,7 @@ namespace Lantevan.WinNcc.Installer.CommonControls
             // 3010 means success with a reboot required; it counts as success because "/norestart"
             // defers the reboot.
             var installationSuccess = netFrameworkInstaller.ExitCode == 0 || netFrameworkInstaller.ExitCode == 3010;
+            netFrameworkInstaller.Dispose();
 
             // The check runs again so an installer that exits with 0 but installs nothing still
             // reports failure.

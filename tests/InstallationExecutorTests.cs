@@ -1,5 +1,6 @@
 namespace Lantevan.WinNcc.Installer.CommonControls.Tests
 {
+    using System;
     using System.Diagnostics;
     using System.IO;
     using System.Linq;
@@ -71,22 +72,37 @@ namespace Lantevan.WinNcc.Installer.CommonControls.Tests
         }
 
         [Fact]
-        public void PrerequisiteInstallerIsRunAndTheCheckIsRepeated()
+        public void PrerequisiteInstallersBesideTheLauncherRunFromAnyFolderAndTheCheckIsRepeated()
         {
-            var installer = (string)typeof(InstallationExecutor)
-                .GetField("VsRedistFile", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            Directory.CreateDirectory(Path.GetDirectoryName(installer));
-            File.WriteAllText(installer, "#!/bin/sh\n: > \"$0.ran\"\n");
-            Process.Start("chmod", "+x \"" + installer + "\"").WaitForExit();
+            var installers = new[]
+            {
+                Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DotNetFX462", "dotnet.exe"),
+                (string)typeof(InstallationExecutor)
+                    .GetField("VsRedistFile", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null),
+            };
+            foreach (var installer in installers)
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(installer));
+                File.WriteAllText(installer, "#!/bin/sh\n: > \"$0.ran\"\n");
+                Process.Start("chmod", "+x \"" + installer + "\"").WaitForExit();
+            }
+
+            var workingFolder = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(Path.GetTempPath());
             try
             {
-                // The installer exits with 0, but the component is still not found afterwards.
+                // Each installer exits with 0, but its component is still not found afterwards.
+                Assert.False(InstallationExecutor.InstallNetFramework());
                 Assert.False(InstallationExecutor.InstallRedist());
-                Assert.True(File.Exists(installer + ".ran"));
+                Assert.All(installers, installer => Assert.True(File.Exists(installer + ".ran")));
             }
             finally
             {
-                Directory.Delete(Path.GetDirectoryName(installer), true);
+                Directory.SetCurrentDirectory(workingFolder);
+                foreach (var installer in installers)
+                {
+                    Directory.Delete(Path.GetDirectoryName(installer), true);
+                }
             }
         }
 
