@@ -10,6 +10,16 @@ namespace Lantevan.WinNcc.Installer.CommonControls
     public interface IWizardPageViewModel : INotifyPropertyChanged
     {
         /// <summary>
+        /// Включить возврат на предыдущую страницу.
+        /// </summary>
+        bool AllowBack { get; set; }
+
+        /// <summary>
+        /// Включить отмену мастера.
+        /// </summary>
+        bool AllowCancel { get; set; }
+
+        /// <summary>
         /// Включить переход к следующей странице.
         /// </summary>
         bool AllowNext { get; set; }

@@ -230,10 +230,11 @@ namespace Lantevan.WinNcc.Installer.CommonControls
                             this.dialogService.SetDialogResultForWindow(this.DialogId, false);
                         }
                     };
-            // Back is enabled only when a previous page exists; Cancel has no CanExecute and stays
-            // enabled regardless of AllowCancel.
+            // Back is enabled only when a previous page exists and the page allows it; Cancel
+            // follows the page's AllowCancel.
             this.nextCommand.CanExecuteDelegate = (Func<object, bool>)((o) => this.CurrentPage.AllowNext);
-            this.backCommand.CanExecuteDelegate = (Func<object, bool>)((o1) => this.CurrentPage.PreviousPage != null);
+            this.backCommand.CanExecuteDelegate = (Func<object, bool>)((o1) => this.CurrentPage.PreviousPage != null && this.CurrentPage.AllowBack);
+            this.cancelCommand.CanExecuteDelegate = (Func<object, bool>)((o2) => this.CurrentPage.AllowCancel);
         }
 
         /// <summary>
