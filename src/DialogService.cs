@@ -26,7 +26,7 @@ namespace Lantevan.WinNcc.Installer.CommonControls
         {
             // With no active window the main window is used, so a result can still be set when
             // focus is elsewhere; both can be null.
-            var activeWindow = GetActiveWindow() ?? Application.Current.MainWindow;
+            var activeWindow = GetActiveWindow() ?? (Application.Current != null ? Application.Current.MainWindow : null);
             if (activeWindow is IDialog)
             {
                 var dlgWin = activeWindow as IDialog;
@@ -130,11 +130,12 @@ namespace Lantevan.WinNcc.Installer.CommonControls
             else
             {
                 // Without a WPF Application the windows are found through their presentation
-                // sources; only visible library windows are considered.
+                // sources; only visible library windows are considered. The visibility is read on
+                // the window's own dispatcher, since this branch may run off that window's thread.
                 var sources = PresentationSource.CurrentSources;
                 foreach (PresentationSource source in sources)
                 {
-                    if (source.RootVisual is IWinNccWindow && ((Window)source.RootVisual).Visibility == Visibility.Visible)
+                    if (source.RootVisual is IWinNccWindow && source.RootVisual.Dispatcher.Invoke(() => ((Window)source.RootVisual).Visibility) == Visibility.Visible)
                     {
                         var win = source.RootVisual as IWinNccWindow;
                         if (win.Id == windowId)
@@ -225,15 +226,21 @@ namespace Lantevan.WinNcc.Installer.CommonControls
                 win = this.nonModalWindows[model.WindowCookie];
             }
 
-            // Exceptions from showing the window are swallowed, so the caller gets no signal that
-            // the window did not appear.
+            // An exception from showing the window reaches the caller, and the window is no longer
+            // kept under its cookie.
             try
             {
                 win.ShowWindow(model);
             }
             catch (Exception)
             {
-                // ignored
+                if (!string.IsNullOrEmpty(model.WindowCookie))
+                {
+                    this.nonModalWindows.Remove(model.WindowCookie);
+                    win.Closed -= this.NonModalWindowClosed;
+                }
+
+                throw;
             }
         }
 
