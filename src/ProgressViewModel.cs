@@ -98,7 +98,7 @@ namespace Lantevan.WinNcc.Installer.CommonControls
             Action action = this.InstallRequiredComponents;
             // Runs the installation on a thread-pool thread; the callback closes the window
             // however the installation ended, including after an error message.
-            action.BeginInvoke(this.CloseApplication, null);
+            action.BeginInvoke(this.CloseApplication, action);
         }
 
         #endregion
@@ -109,8 +109,21 @@ namespace Lantevan.WinNcc.Installer.CommonControls
         /// <param name="ar">IAsyncResult</param>
         private void CloseApplication(IAsyncResult ar)
         {
+            // An exception of the installation is shown, and the window then closes with a
+            // negative result.
+            var result = true;
+            try
+            {
+                ((Action)ar.AsyncState).EndInvoke(ar);
+            }
+            catch (Exception e)
+            {
+                result = false;
+                this.dispatcher.Invoke(new Action(() => MessageBox.Show(e.Message, this.DialogTitle, MessageBoxButton.OK, MessageBoxImage.Hand)));
+            }
+
             // Invoked on the captured dispatcher because the callback runs on the worker thread.
-            this.dispatcher.Invoke(new Action(() => this.DialogService.SetDialogResultForWindow(this.DialogId, true)));
+            this.dispatcher.Invoke(new Action(() => this.DialogService.SetDialogResultForWindow(this.DialogId, result)));
         }
 
         /// <summary>

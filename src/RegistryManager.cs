@@ -16,6 +16,7 @@ namespace Lantevan.WinNcc.Installer.CommonControls
             {
                 // Passing false means an absent value is not an error.
                 installerSubKey.DeleteValue("WinNcc setup", false);
+                installerSubKey.Dispose();
             }
         }
     }

@@ -18,15 +18,19 @@ namespace Lantevan.WinNcc.Installer.CommonControls.Tests
                 .Select(i => method.Module.ResolveString(BitConverter.ToInt32(il, i + 1)))
                 .Single(x => !x.Contains("\\"));
 
-            using (var runOnce = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\RunOnce"))
+            const string RunOnce = @"SOFTWARE\Microsoft\Windows\CurrentVersion\RunOnce";
+            using (var runOnce = Registry.CurrentUser.CreateSubKey(RunOnce))
+            {
+                runOnce.SetValue(entryName, "setup.exe");
+                runOnce.SetValue("OtherProgram", "other.exe");
+            }
+
+            // The entries are read through a new handle, as the next start of Windows reads them.
+            new RegistryManager().StopInstallerRunningWhenWindowsStarts();
+            using (var runOnce = Registry.CurrentUser.OpenSubKey(RunOnce, true))
             {
                 try
                 {
-                    runOnce.SetValue(entryName, "setup.exe");
-                    runOnce.SetValue("OtherProgram", "other.exe");
-
-                    new RegistryManager().StopInstallerRunningWhenWindowsStarts();
-
                     Assert.Null(runOnce.GetValue(entryName));
                     Assert.Equal("other.exe", runOnce.GetValue("OtherProgram"));
                 }
