@@ -1,6 +1,5 @@
 namespace Lantevan.WinNcc.Installer.CommonControls.Tests
 {
-    using System;
     using System.Diagnostics;
     using System.IO;
     using System.Linq;
@@ -74,12 +73,10 @@ namespace Lantevan.WinNcc.Installer.CommonControls.Tests
         [Fact]
         public void PrerequisiteInstallersBesideTheLauncherRunFromAnyFolderAndTheCheckIsRepeated()
         {
-            var installers = new[]
-            {
-                Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DotNetFX462", "dotnet.exe"),
-                (string)typeof(InstallationExecutor)
-                    .GetField("VsRedistFile", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null),
-            };
+            var installers = new[] { "NetFrameworkFile", "VsRedistFile" }
+                .Select(name => (string)typeof(InstallationExecutor)
+                    .GetField(name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))
+                .ToArray();
             foreach (var installer in installers)
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(installer));
