@@ -19,7 +19,7 @@ namespace Lantevan.WinNcc.Installer.CommonControls
         /// "de", "en" and "ru" have entries, so any other language makes the installer path lookup
         /// throw KeyNotFoundException.
         /// </summary>
-        private static readonly System.Collections.Generic.IDictionary<string, string> cultureMapplings;
+        private static readonly System.Collections.Generic.IDictionary<string, string> cultureMappings;
 
         private static readonly string NetFrameworkFile;
 
@@ -36,7 +36,7 @@ namespace Lantevan.WinNcc.Installer.CommonControls
         /// </summary>
         static InstallationExecutor()
         {
-            cultureMapplings = new System.Collections.Generic.Dictionary<string, string>();
+            cultureMappings = new System.Collections.Generic.Dictionary<string, string>();
             NetFrameworkFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DotNetFX462", "dotnet.exe");
             // Minimum value of the "Release" registry entry under NDP\v4\Full;
             // IsDotNetFrameworkInstalled treats any release at or above it as present.
@@ -45,9 +45,9 @@ namespace Lantevan.WinNcc.Installer.CommonControls
             // depends on the process working directory.
             VsRedistFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Visual C++ 2010 Redistributable Package", "vcredist_x86.exe");
 
-            cultureMapplings["de"] = "de-de";
-            cultureMapplings["en"] = "en-us";
-            cultureMapplings["ru"] = "ru-ru";
+            cultureMappings["de"] = "de-de";
+            cultureMappings["en"] = "en-us";
+            cultureMappings["ru"] = "ru-ru";
         }
 
         #endregion
@@ -199,7 +199,7 @@ namespace Lantevan.WinNcc.Installer.CommonControls
             var cultureInfo = new CultureInfo(lcid);
             return Path.Combine(
                 AppDomain.CurrentDomain.BaseDirectory,
-                string.Format("{0}\\{1}", cultureMapplings[cultureInfo.TwoLetterISOLanguageName], GetNccInstallerFileName(installationType)));
+                string.Format("{0}\\{1}", cultureMappings[cultureInfo.TwoLetterISOLanguageName], GetNccInstallerFileName(installationType)));
         }
 
         private static string GetNccInstallerFileName(InstallationType installationType)
@@ -226,9 +226,9 @@ namespace Lantevan.WinNcc.Installer.CommonControls
         /// Returns true without running anything when the component already passes the check; a
         /// missing installer file yields false.
         /// </summary>
-        private static bool InstallComponent(string fileName, Func<bool> checkExistense, bool quite)
+        private static bool InstallComponent(string fileName, Func<bool> checkExistence, bool quiet)
         {
-            if (checkExistense())
+            if (checkExistence())
             {
                 return true;
             }
@@ -238,18 +238,18 @@ namespace Lantevan.WinNcc.Installer.CommonControls
                 return false;
             }
 
-            var keyword = quite ? "/q /norestart" : string.Empty;
-            var netFrameworkInstaller = Process.Start(fileName, keyword);
+            var arguments = quiet ? "/q /norestart" : string.Empty;
+            var installer = Process.Start(fileName, arguments);
             // Blocks the calling thread, which may be the UI thread, until the installer exits.
-            netFrameworkInstaller.WaitForExit();
+            installer.WaitForExit();
             // 3010 means success with a reboot required; it counts as success because "/norestart"
             // defers the reboot.
-            var installationSuccess = netFrameworkInstaller.ExitCode == 0 || netFrameworkInstaller.ExitCode == 3010;
-            netFrameworkInstaller.Dispose();
+            var installationSuccess = installer.ExitCode == 0 || installer.ExitCode == 3010;
+            installer.Dispose();
 
             // The check runs again so an installer that exits with 0 but installs nothing still
             // reports failure.
-            return installationSuccess && checkExistense();
+            return installationSuccess && checkExistence();
         }
 
         private static bool Is64BitProcess()
@@ -297,15 +297,15 @@ namespace Lantevan.WinNcc.Installer.CommonControls
 
         private static bool IsProductInstalled(string productCode)
         {
-            const string localeInstalledProducts = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall";
+            const string installedProductsKeyName = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall";
             // Looks in the per-user uninstall list, then the machine list, then the 32-bit view
             // that 64-bit Windows keeps under Wow6432Node.
-            if (IsProductExists(RegistryHive.CurrentUser, localeInstalledProducts, productCode))
+            if (IsProductExists(RegistryHive.CurrentUser, installedProductsKeyName, productCode))
             {
                 return true;
             }
 
-            if (IsProductExists(RegistryHive.LocalMachine, localeInstalledProducts, productCode))
+            if (IsProductExists(RegistryHive.LocalMachine, installedProductsKeyName, productCode))
             {
                 return true;
             }

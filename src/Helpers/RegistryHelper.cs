@@ -13,12 +13,12 @@ namespace Lantevan.WinNcc.Installer.CommonControls.Helpers
         /// <summary>
         /// Ветка в реестре клиента.
         /// </summary>
-        private const string ClientRegisrtyKey = @"Software\Microsoft\Windows\CurrentVersion\Uninstall\ViPNet WinNcc Client";
+        private const string ClientRegistryKey = @"Software\Microsoft\Windows\CurrentVersion\Uninstall\ViPNet WinNcc Client";
 
         /// <summary>
         /// Ветка в реестре сервера.
         /// </summary>
-        private const string ServerRegisrtyKey = @"Software\Microsoft\Windows\CurrentVersion\Uninstall\ViPNet WinNcc Server";
+        private const string ServerRegistryKey = @"Software\Microsoft\Windows\CurrentVersion\Uninstall\ViPNet WinNcc Server";
 
         /// <summary>
         /// Получить LCID установленной культуры инсталлятора.
@@ -88,9 +88,9 @@ namespace Lantevan.WinNcc.Installer.CommonControls.Helpers
             switch (installationType)
             {
                 case InstallationType.Client:
-                    return ClientRegisrtyKey;
+                    return ClientRegistryKey;
                 case InstallationType.Server:
-                    return ServerRegisrtyKey;
+                    return ServerRegistryKey;
                 default:
                     // Thrown for any value other than Client or Server; both public callers catch
                     // it and fall back silently.
