@@ -159,9 +159,8 @@ namespace Lantevan.WinNcc.Installer.CommonControls
 
             // Title-bar buttons can only be changed here, once the Win32 handle exists; an earlier
             // call would read the styles of a zero handle.
-            if (DataContext is DialogViewModelBase)
+            if (DataContext is DialogViewModelBase viewModelBase)
             {
-                var viewModelBase = DataContext as DialogViewModelBase;
                 this.SetWindowStyle(
                    viewModelBase.ShowMinimizeButton,
                    viewModelBase.ShowMaximizeButton,
@@ -206,8 +205,7 @@ namespace Lantevan.WinNcc.Installer.CommonControls
             // Stored so that CommonDialog.OnClosing can block keyboard closing when the close
             // button is hidden.
             this.ShowCloseButton = showCloseBox;
-            var helper = new WindowInteropHelper(this);
-            IntPtr handle = helper.Handle;
+            IntPtr handle = new WindowInteropHelper(this).Handle;
             // Reads the current style bits so that only the box bits are changed and all others
             // are kept.
             int windowStyles = GetWindowLong(handle, GwlStyle);

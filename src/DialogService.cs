@@ -27,12 +27,11 @@ namespace Lantevan.WinNcc.Installer.CommonControls
             // With no active window the main window is used, so a result can still be set when
             // focus is elsewhere; both can be null.
             var activeWindow = GetActiveWindow() ?? (Application.Current != null ? Application.Current.MainWindow : null);
-            if (activeWindow is IDialog)
+            if (activeWindow is IDialog dialog)
             {
-                var dlgWin = activeWindow as IDialog;
                 // Non-modal dialogs are closed without a result, since DialogResult may only be
                 // set on a window shown with ShowDialog.
-                if (!dlgWin.IsModal)
+                if (!dialog.IsModal)
                 {
                     activeWindow.Close();
                     return;
@@ -40,7 +39,7 @@ namespace Lantevan.WinNcc.Installer.CommonControls
             }
 
             // Only windows of this library get a result; other active windows are left open.
-            if (activeWindow != null && activeWindow is IWinNccWindow)
+            if (activeWindow is IWinNccWindow)
             {
                 activeWindow.DialogResult = dialogResult;
                 activeWindow.Close();
@@ -112,7 +111,7 @@ namespace Lantevan.WinNcc.Installer.CommonControls
         {
             if (Application.Current != null)
             {
-                var window = Application.Current.Windows.OfType<IWinNccWindow>().FirstOrDefault(window1 => window1.Id == windowId);
+                var window = Application.Current.Windows.OfType<IWinNccWindow>().FirstOrDefault(candidate => candidate.Id == windowId);
                 if (window != null)
                 {
                     // A null result means close only; any value is passed to the window so it can
@@ -132,12 +131,10 @@ namespace Lantevan.WinNcc.Installer.CommonControls
                 // Without a WPF Application the windows are found through their presentation
                 // sources; only visible library windows are considered. The visibility is read on
                 // the window's own dispatcher, since this branch may run off that window's thread.
-                var sources = PresentationSource.CurrentSources;
-                foreach (PresentationSource source in sources)
+                foreach (PresentationSource source in PresentationSource.CurrentSources)
                 {
-                    if (source.RootVisual is IWinNccWindow && source.RootVisual.Dispatcher.Invoke(() => ((Window)source.RootVisual).Visibility) == Visibility.Visible)
+                    if (source.RootVisual is IWinNccWindow win && source.RootVisual.Dispatcher.Invoke(() => ((Window)source.RootVisual).Visibility) == Visibility.Visible)
                     {
-                        var win = source.RootVisual as IWinNccWindow;
                         if (win.Id == windowId)
                         {
                             Window uiControl = win as Window;
@@ -281,35 +278,27 @@ namespace Lantevan.WinNcc.Installer.CommonControls
             CommonDialog dialog = new CommonDialog();
             // Returns null when the model is null; every caller that uses the result directly then
             // fails with a null reference.
-            if (dialog == null || model == null)
+            if (model == null)
             {
                 return null;
             }
 
-            Window window = dialog;
-            if (window != null && model.ContextView != null)
+            if (model.ContextView != null)
             {
                 // The automation id is taken from the view model's hash code, so it is only as
                 // stable as that hash.
-                AutomationProperties.SetAutomationId(window, model.ContextView.GetHashCode().ToString());
+                AutomationProperties.SetAutomationId(dialog, model.ContextView.GetHashCode().ToString());
             }
 
             dialog.Id = model.DialogId;
-            dialog.Loaded += (param0, param1) =>
+
+            // Focus is set again on every activation, not only on the first one.
+            dialog.Activated += (sender, e) =>
                 {
+                    dialog.Focus();
+                    SetDefaultFocus(model);
                 };
 
-            if (dialog != null)
-            {
-                Window window1 = dialog;
-                // Focus is set again on every activation, not only on the first one.
-                window1.Activated += (param0, param1) =>
-                    {
-                        window1.Focus();
-                        SetDefaultFocus(model);
-                    };
-            }
-            
             return dialog;
         }
 
@@ -324,9 +313,8 @@ namespace Lantevan.WinNcc.Installer.CommonControls
             // The handler is detached first so the service holds no reference to the closed
             // dialog.
             dialog.Closed -= this.NonModalWindowClosed;
-            if (dialog.ViewModel is DialogPageViewModel)
+            if (dialog.ViewModel is DialogPageViewModel model)
             {
-                var model = dialog.ViewModel as DialogPageViewModel;
                 var key = model.WindowCookie;
                 // A dialog whose view model has no cookie was never added to the dictionary, so
                 // there is nothing to remove.

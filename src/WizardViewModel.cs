@@ -185,7 +185,7 @@ namespace Lantevan.WinNcc.Installer.CommonControls
         private void InitializeCommands()
         {
             this.backCommand.ExecuteDelegate = 
-                (param0) =>
+                o =>
                     {
                         this.CurrentPage.BeforeMoveToPreviousPage();
                         this.CurrentPage = this.CurrentPage.PreviousPage;
@@ -194,7 +194,7 @@ namespace Lantevan.WinNcc.Installer.CommonControls
                         this.CurrentPage.OnPageLoaded();
                     };
             this.nextCommand.ExecuteDelegate =
-                (param0) =>
+                o =>
                     {
                         if (!this.CurrentPage.Validate())
                         {
@@ -223,7 +223,7 @@ namespace Lantevan.WinNcc.Installer.CommonControls
                         }
                     };
             this.cancelCommand.ExecuteDelegate =
-                (param0) =>
+                o =>
                     {
                         if (this.CurrentPage.OnCancel())
                         {
@@ -232,9 +232,9 @@ namespace Lantevan.WinNcc.Installer.CommonControls
                     };
             // Back is enabled only when a previous page exists and the page allows it; Cancel
             // follows the page's AllowCancel.
-            this.nextCommand.CanExecuteDelegate = (Func<object, bool>)((o) => this.CurrentPage.AllowNext);
-            this.backCommand.CanExecuteDelegate = (Func<object, bool>)((o1) => this.CurrentPage.PreviousPage != null && this.CurrentPage.AllowBack);
-            this.cancelCommand.CanExecuteDelegate = (Func<object, bool>)((o2) => this.CurrentPage.AllowCancel);
+            this.nextCommand.CanExecuteDelegate = o => this.CurrentPage.AllowNext;
+            this.backCommand.CanExecuteDelegate = o => this.CurrentPage.PreviousPage != null && this.CurrentPage.AllowBack;
+            this.cancelCommand.CanExecuteDelegate = o => this.CurrentPage.AllowCancel;
         }
 
         /// <summary>

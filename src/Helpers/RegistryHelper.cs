@@ -43,7 +43,7 @@ namespace Lantevan.WinNcc.Installer.CommonControls.Helpers
 
                     // The LCID is stored as a string, hence the parse; a non-numeric value ends in
                     // the catch and also gives 0.
-                    return int.Parse(ncctKey.GetValue("InstallationCulture", (object)0).ToString());
+                    return int.Parse(ncctKey.GetValue("InstallationCulture", 0).ToString());
                 }
             }
             catch (Exception)
