@@ -5,7 +5,7 @@ namespace Lantevan.WinNcc.Installer.CommonControls
     using Lantevan.WinNcc.Installer.CommonControls.Helpers;
 
     /// <summary>
-    /// Class LanguagesPageModel. Стартовый экран
+    /// Class LanguagesViewModel. Стартовый экран
     /// </summary>
     public class LanguagesViewModel : WizardPageViewModel
     {

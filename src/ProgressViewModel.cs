@@ -14,12 +14,12 @@ namespace Lantevan.WinNcc.Installer.CommonControls
         #region Fields
 
         /// <summary>
-        /// The _dispatcher.
+        /// The dispatcher.
         /// </summary>
         private readonly Dispatcher dispatcher;
 
         /// <summary>
-        /// The _current package name.
+        /// The current package name.
         /// </summary>
         private string currentPackageName;
 
